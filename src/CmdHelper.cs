@@ -18,8 +18,10 @@ namespace Firebird.DDEX.Provider.Installer {
             process.StartInfo = start;
             process.Start();
 
+            // Read the error stream alongside the output, so that neither pipe fills up and blocks the child.
+            var errorLogReader = process.StandardError.ReadToEndAsync();
             string outputLog = process.StandardOutput.ReadToEnd();
-            string errorLog = process.StandardError.ReadToEnd();
+            string errorLog = errorLogReader.Result;
 
             process.WaitForExit();
 

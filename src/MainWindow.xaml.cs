@@ -355,7 +355,7 @@ namespace Firebird.DDEX.Provider.Installer {
             {
                 // First choose which version of .reg file to use (32 or 64 bit)
                 var fullPathNameForRegFile = "";
-                if (BitConverter.IsLittleEndian) {
+                if (!Environment.Is64BitOperatingSystem) {
                     fullPathNameForRegFile = Path.Combine(Directory.GetCurrentDirectory(),
                         @"distrib\FirebirdDDEXProvider32.reg");
                 } else {
@@ -453,6 +453,13 @@ namespace Firebird.DDEX.Provider.Installer {
         }
 
         private void m_bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
+            // The background work failed (e.g. the user is not an admin): show why, and don't read e.Result
+            if (e.Error != null) {
+                MessageBox.Show(e.Error.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                SetupButtons();
+                return;
+            }
+
             switch (this.CurrentExecutionStep) {
                 case ExecutionStep.EULA: {
                         m_installedVisualStudioVersions = (InstalledVisualStudioVersion)e.Result;
