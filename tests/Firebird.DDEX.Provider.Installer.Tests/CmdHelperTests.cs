@@ -1,5 +1,6 @@
 namespace Firebird.DDEX.Provider.Installer.Tests {
     using System;
+    using System.Linq;
     using System.Threading.Tasks;
     using Xunit;
 
@@ -17,8 +18,7 @@ namespace Firebird.DDEX.Provider.Installer.Tests {
             Assert.Same(run, await Task.WhenAny(run, Task.Delay(TimeSpan.FromSeconds(30))));
             CmdResult error = await run;
             Assert.Equal(ResultType.Error, error.CmdResultType);
-            Assert.StartsWith("failed\nfailed\n", error.Result);
-            Assert.Equal(140000, error.Result.Length);
+            Assert.Equal(string.Concat(Enumerable.Repeat("failed\n", 20000)), error.Result);
         }
     }
 }
