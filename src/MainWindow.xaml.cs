@@ -35,19 +35,19 @@ namespace Firebird.DDEX.Provider.Installer {
 
         public ExecutionStep CurrentExecutionStep {
             get {
-                ExecutionStepGrid visibleChild = null;
+                ExecutionStepGrid lastHiddenChild = null;
 
                 foreach (ExecutionStepGrid child in mainGrid.Children) {
                     if (child.Visibility == Visibility.Visible) {
                         return child.CurrentExecutionStep;
                     } else {
                         // For info
-                        visibleChild = child;
+                        lastHiddenChild = child;
                     }
                 }
 
                 throw new ApplicationException(
-                    "Unsupported child type in mainGrid: " + visibleChild.GetType());
+                    "Unsupported child type in mainGrid: " + lastHiddenChild.GetType());
             }
             set {
                 m_currentExecutionStep = value;
@@ -251,7 +251,7 @@ namespace Firebird.DDEX.Provider.Installer {
 
             m_bw.ReportProgress(GetNewProgressPercentage(10), "... found the required machine.config file.");
 
-            var algorithm = XDocument.Load(machineConfigFilePath);
+            var machineConfig = XDocument.Load(machineConfigFilePath);
 
             // CREATE BACKUP
             // Do before writing into any files
@@ -269,19 +269,19 @@ namespace Firebird.DDEX.Provider.Installer {
             // If such element already exists,
             // remove it.
             // We will add the new element from scratch!
-            var firstEl = algorithm.Root
+            var oldSection = machineConfig.Root
                     .Element("configSections").Elements()
                     .Where(element => element.Attribute("name").Value.ToLower().Contains("firebirdsql"))
                     .FirstOrDefault();
-            if (firstEl != null) {
-                firstEl.Remove();
+            if (oldSection != null) {
+                oldSection.Remove();
             }
 
-            algorithm.Root.Element("configSections").AddFirst(newSection);
+            machineConfig.Root.Element("configSections").AddFirst(newSection);
             m_bw.ReportProgress(GetNewProgressPercentage(12), "Added the 1st element to machine.config file.");
 
             // Somewhat unfortunately, we also have to write non-essential pieces of data here:
-            var theSecondNewElement = new XElement("add", new System.Xml.Linq.XAttribute[] {
+            var newProvider = new XElement("add", new System.Xml.Linq.XAttribute[] {
                 new XAttribute("name", "FirebirdClient Data Provider"),
                 new XAttribute("invariant", "FirebirdSql.Data.FirebirdClient"),
                 new XAttribute("description", ".Net Framework Data Provider for Firebird"),
@@ -291,19 +291,19 @@ namespace Firebird.DDEX.Provider.Installer {
                     ", PublicKeyToken=" + m_settings.FirebirdClient_PublicKeyToken)
             });
 
-            var firstEl1 = algorithm.Root
+            var oldProvider = machineConfig.Root
                         .Element("system.data").Element("DbProviderFactories")
                         .Elements()
                         .Where(element => element.Attribute("name").Value.ToLower().Contains("firebirdclient"))
                         .FirstOrDefault();
-            if (firstEl1 != null) {
-                firstEl1.Remove();
+            if (oldProvider != null) {
+                oldProvider.Remove();
             }
 
-            algorithm.Root.Element("system.data").Element("DbProviderFactories").AddFirst(theSecondNewElement);
+            machineConfig.Root.Element("system.data").Element("DbProviderFactories").AddFirst(newProvider);
             m_bw.ReportProgress(GetNewProgressPercentage(15), "Added the 2nd element to machine.config file.");
 
-            algorithm.Save(machineConfigFilePath);
+            machineConfig.Save(machineConfigFilePath);
             m_bw.ReportProgress(GetNewProgressPercentage(18), "Successfully saved the machine.config file.");
 
             // Copy appropriate distribution files to where they belong
