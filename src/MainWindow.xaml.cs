@@ -161,8 +161,7 @@ namespace Firebird.DDEX.Provider.Installer {
         // Events
 
         private void Window_Loaded(object sender, RoutedEventArgs e) {
-            double newWidth = btnForward.ActualWidth;
-            btnForward.Width = newWidth;
+            btnForward.Width = btnForward.ActualWidth;
         }
 
         private void btnBack_Click(object sender, RoutedEventArgs e) {
@@ -281,7 +280,7 @@ namespace Firebird.DDEX.Provider.Installer {
             m_bw.ReportProgress(GetNewProgressPercentage(12), "Added the 1st element to machine.config file.");
 
             // Somewhat unfortunately, we also have to write non-essential pieces of data here:
-            var newProvider = new XElement("add", new System.Xml.Linq.XAttribute[] {
+            var newProvider = new XElement("add", new XAttribute[] {
                 new XAttribute("name", "FirebirdClient Data Provider"),
                 new XAttribute("invariant", "FirebirdSql.Data.FirebirdClient"),
                 new XAttribute("description", ".Net Framework Data Provider for Firebird"),
@@ -390,9 +389,7 @@ namespace Firebird.DDEX.Provider.Installer {
                 // Verify the returned value:
                 // verify registry (does it actually exist???)
                 bool isInstalledCorrectly = false;
-                RegistryKey vsRegKey = null;
-                RegistryKey localMachine = Microsoft.Win32.Registry.LocalMachine;
-                vsRegKey = localMachine.OpenSubKey(@"SOFTWARE\Microsoft\VisualStudio\" 
+                RegistryKey vsRegKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\VisualStudio\" 
                     + vsVersion + @"\DataProviders\{92421248-F044-483A-8237-74C7FBC62971}");
                 var valueNames = vsRegKey != null ? vsRegKey.GetValueNames() : null;
                 if (valueNames != null && valueNames.Count() > 0) {
