@@ -145,7 +145,7 @@ namespace Firebird.DDEX.Provider.Installer {
 
             this.txtEULA.Text = licenseText;
 
-            // Devot BackgroundWorker
+            // Set up the BackgroundWorker
             m_bw = new BackgroundWorker();
             // to report progress from the background worker
             m_bw.WorkerReportsProgress = true;
@@ -237,7 +237,7 @@ namespace Firebird.DDEX.Provider.Installer {
             m_bw.ReportProgress(GetNewProgressPercentage(1), "Started processing Visual Studio " +
                 versionInYear + ". Looking for machine.config file...");
 
-            // Second, we root where .NET is installed
+            // Second, we find the root where .NET is installed
             var rootPath = Directory.GetParent(
                 Environment.GetFolderPath(Environment.SpecialFolder.System));
             var netPath = Path.Combine(rootPath.FullName, "Microsoft.NET\\Framework");

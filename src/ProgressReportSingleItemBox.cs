@@ -31,7 +31,7 @@ namespace Firebird.DDEX.Provider.Installer {
                 // Ignore message type
                 txtReport.Text = e.NewValue.ToString();
             } else if (e.Property == MessageTypeProperty) {
-                // Show proper therme
+                // Show proper theme
                 switch ((ResultType)e.NewValue) {
                     case ResultType.Normal:
                         borderReport.Background = this.Resources["greenBrush"] as System.Windows.Media.Brush;
